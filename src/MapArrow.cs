@@ -1,0 +1,33 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+[AddComponentMenu("MiniMap/Map arrow")]
+public class MapArrow : MonoBehaviour {
+
+	RectTransform _arrowRect;
+
+	public RectTransform ArrowRect
+	{
+		get 
+		{
+			if (!_arrowRect)
+			{
+                _arrowRect = GetComponent<RectTransform>();
+				// If there is still none, the error is logged and null is returned to the caller.
+				if (!_arrowRect)
+				{
+					Debug.LogError("RectTransform not found. MapArrow script must by attached to an Image.");                      
+				}
+			}
+			return _arrowRect;
+		}
+	}
+
+	/// <summary>
+	/// Sets world rotation, so the parent's rotation is not added.
+	/// </summary>
+	public void rotate(Quaternion quat)
+	{
+        ArrowRect.rotation = quat;
+	}
+}
