@@ -4,11 +4,9 @@ using System.Collections.Generic;
 
 using UnityEngine;
 using System.Collections;
-using UnityEngine.SceneManagement;
 using UnityEngine.Advertisements;
 using UnityEngine.UI;
 using System.Collections.Generic;
-using UnityEngine.Analytics;
 using admob;
 using Heyzap;
 using StartApp;
