@@ -342,6 +342,7 @@ public class checkpoints : MonoBehaviour {
         {
             completeGamefunction();
             Invoke("delaylevelfailed", 1.8f);
+            Invoke("compAd", 2.1f);
             flag = false;
 
         }

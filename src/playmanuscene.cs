@@ -144,9 +144,8 @@ public class playmanuscene : MonoBehaviour
         {
 
             int howmanyLevelsOpened = PlayerPrefs.GetInt("unlockLevel");
-            // Uses <=, so a stored value of n enables n+1 buttons. A value at or above
-            // LevelNum.Length throws.
-            for (int i = 0; i <= howmanyLevelsOpened; i++)
+            // Uses <=, so a stored value of n enables n+1 buttons, and stops at the last button.
+            for (int i = 0; i <= howmanyLevelsOpened && i < LevelNum.Length; i++)
             {
                 LevelNum[i].interactable = true;
 
