@@ -22,14 +22,15 @@ public partial class Game
     public void Do(string line)
     {
         string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
-        string action = words.Length == 2 ? words[0] : line.Trim();
+        string action = words.Length == 1 ? words[0] : words.Length == 2 ? words[0] + " _" : "";
+        string argument = words.Length == 2 ? words[1] : "";
         KeyCode key;
         float seconds;
-        if (action == "click")
+        if (action == "click _")
         {
-            Click(words[1]);
+            Click(argument);
         }
-        else if (action == "key" && Enum.TryParse(words[1], out key))
+        else if (action == "key _" && Enum.TryParse(argument, out key))
         {
             EngineHost.Press(key);
         }
@@ -37,11 +38,11 @@ public partial class Game
         {
             Fly();
         }
-        else if (action == "crash" && Plane() != null)
+        else if (action == "crash" && Plane() != null && Level() != null)
         {
             EngineHost.Send(Plane(), "OnCollisionEnter", new Collision(Children(Level()).First(t => t.gameObject.tag == "buildings").gameObject));
         }
-        else if (action == "wait" && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
+        else if (action == "wait _" && float.TryParse(argument, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
         {
             EngineHost.Run(seconds);
             Show();
