@@ -11,7 +11,7 @@ namespace UnityEngine
 {
     public static class EngineHost
     {
-        public static double FixedStep = 0.02;
+        const double FixedStep = 0.02;
 
         class Invocation
         {
@@ -48,7 +48,6 @@ namespace UnityEngine
             pendingScene = null;
             SceneName = null;
             HasQuit = false;
-            Time.time = 0;
             Time.timeScale = 1;
             AudioListener.volume = 1;
             RenderSettings.skybox = null;
@@ -123,7 +122,6 @@ namespace UnityEngine
             pressed.Clear();
             Time.deltaTime = (float)(FixedStep * Time.timeScale);
             clock += FixedStep * Time.timeScale;
-            Time.time = (float)clock;
             List<MonoBehaviour> live = objects.Where(go => go.activeInHierarchy)
                 .SelectMany(go => go.components.OfType<MonoBehaviour>()).ToList();
             foreach (MonoBehaviour m in live)
@@ -218,7 +216,6 @@ namespace UnityEngine
     {
         public static float deltaTime;
         public static float timeScale = 1;
-        public static float time;
     }
 
     public enum KeyCode
