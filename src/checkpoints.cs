@@ -536,6 +536,8 @@ public class checkpoints : MonoBehaviour {
             Planee.GetComponent<Rigidbody>().isKinematic = true;
             Planee.transform.GetChild(0).gameObject.SetActive(true);
             AudioListener.volume = 0;
+            // The countdown stops here, so it cannot fail a level that is already complete.
+            CancelInvoke("apk");
             // Only beating the newest unlocked level advances progress: with unlockLevel 4,
             // finishing level 5 sets it to 5, while replaying level 3 changes nothing.
             if (PlayerPrefs.GetInt("level_number") - 1 == PlayerPrefs.GetInt("unlockLevel"))

@@ -67,7 +67,7 @@ public class playmanuscene : MonoBehaviour
 
     /// <summary>
     /// Start is queued to run again 5 seconds later on top of Unity's own call, which resets the
-    /// plane carousel and the sound flag a second time.
+    /// sound flag a second time; showing the plane panel cancels that run.
     /// </summary>
     void Awake()
 
@@ -125,9 +125,8 @@ public class playmanuscene : MonoBehaviour
         UnityEngine.Debug.Log("LevelNo." + PlayerPrefs.GetInt("level_number"));
 
 
-        // The sound flag is reset without touching AudioListener.volume, so the flag and the real
-        // volume can disagree until sound_on is pressed.
-        PlayerPrefs.SetInt("Sound", 0);
+        // The sound flag is reset to match AudioListener.volume, so sound_on's first press toggles it.
+        PlayerPrefs.SetInt("Sound", AudioListener.volume > 0 ? 1 : 0);
         Time.timeScale = 1;
     }
 
@@ -237,6 +236,8 @@ public class playmanuscene : MonoBehaviour
     {
 
         btnsound();
+        // Start's second run would reset the carousel and the saved plane once planes are shown.
+        CancelInvoke("Start");
 
         startP.gameObject.SetActive(false);
         PlanGuiP.gameObject.SetActive(true);
@@ -313,6 +314,7 @@ public class playmanuscene : MonoBehaviour
     {
         insuficentcointext.SetActive(false);
         btnsound();
+        CancelInvoke("Start");
         pmp.SetActive(true);
         selectlevelP.SetActive(false);
         PlanGuiP.SetActive(true);

@@ -73,6 +73,8 @@ public class LevelTests : GameTest
     public void L5_CompletingTheLevelPaysUnlocksAndShowsThePanelThenTheAd()
     {
         checkpoints level = OpenLevel(1, coins: 100);
+        // One second of the countdown is left, and it must not fail the completed level.
+        Play("wait 102");
         Complete(level);
         Rigidbody body = level.GetComponent<Rigidbody>();
         Assert.True(body.freezeRotation && body.isKinematic);
@@ -87,6 +89,7 @@ public class LevelTests : GameTest
         Play("wait 0.3", "wait 5");
         Assert.Single(Printed().Split('\n'), l => l.StartsWith("[ad] StartApp"));
         Assert.Equal(1600, Saved("coins"));
+        Assert.False(Shown(level.levelFail));
     }
 
     [Fact]

@@ -13,18 +13,18 @@ public class MenuTests : GameTest
     [Fact]
     public void M1_MenuOpensOnPlaneZeroAndStartsAgainFiveSecondsLater()
     {
-        Launch(("planSelected", 3), ("Sound", 1));
+        Launch(("planSelected", 3), ("Sound", 0));
         Assert.Equal(new[] { true, false, false, false }, PlanesShown());
         Assert.Equal(0, Saved("planSelected"));
-        Assert.Equal(0, Saved("Sound"));
-        Play("click soundbtn", "click sound_on", "click soundback", "click Startbtn", "click next");
         Assert.Equal(1, Saved("Sound"));
-        Assert.Equal(new[] { false, true, false, false }, PlanesShown());
         Time.timeScale = 0.5f;
         Play("wait 10");
-        Assert.Equal(new[] { true, false, false, false }, PlanesShown());
-        Assert.Equal(0, Saved("Sound"));
         Assert.Equal(1, Time.timeScale);
+        // A plane chosen within those 5 s stays shown and saved.
+        Launch(("plane1", 1));
+        Play("click Startbtn", "click next", "click select", "wait 6");
+        Assert.Equal(new[] { false, true, false, false }, PlanesShown());
+        Assert.Equal(1, Saved("planSelected"));
     }
 
     [Fact]
@@ -130,11 +130,11 @@ public class MenuTests : GameTest
     {
         Launch();
         Play("click soundbtn", "click sound_on");
-        Assert.Equal(1, AudioListener.volume);
-        Assert.True(Shown(game.Menu.soundOff) && !Shown(game.Menu.soundOn));
-        Play("click sound_on");
         Assert.Equal(0, AudioListener.volume);
         Assert.True(Shown(game.Menu.soundOn) && !Shown(game.Menu.soundOff));
+        Play("click sound_on");
+        Assert.Equal(1, AudioListener.volume);
+        Assert.True(Shown(game.Menu.soundOff) && !Shown(game.Menu.soundOn));
         Play("click soundback");
         Assert.False(Shown(game.Menu.SoundP));
     }

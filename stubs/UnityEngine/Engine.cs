@@ -182,6 +182,11 @@ namespace UnityEngine
             invokes.Add(new Invocation { target = target, method = method, due = clock + delay });
         }
 
+        internal static void CancelInvoke(MonoBehaviour target, string method)
+        {
+            invokes.RemoveAll(i => i.target == target && i.method == method);
+        }
+
         static bool Call(MonoBehaviour m, string name)
         {
             MethodInfo method;

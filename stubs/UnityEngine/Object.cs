@@ -192,6 +192,11 @@ namespace UnityEngine
             EngineHost.Invoke(this, methodName, time);
         }
 
+        public void CancelInvoke(string methodName)
+        {
+            EngineHost.CancelInvoke(this, methodName);
+        }
+
         public static void print(object message)
         {
             Debug.Log(message);
