@@ -2,11 +2,8 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 
-using UnityEngine;
-using System.Collections;
 using UnityEngine.Advertisements;
 using UnityEngine.UI;
-using System.Collections.Generic;
 using admob;
 using Heyzap;
 using StartApp;
