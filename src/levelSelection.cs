@@ -38,8 +38,6 @@ public class levelSelection : MonoBehaviour
 
         //For calling out the required Level (which is Selected)  
 
-        int whichlevel = PlayerPrefs.GetInt("level_number");
-
         levelselection();
 
 

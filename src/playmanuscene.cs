@@ -106,8 +106,6 @@ public class playmanuscene : MonoBehaviour
         AeroPlanNo = 0;
         btnNo = 0;
 
-        int whi = PlayerPrefs.GetInt("level_number");
-
         Planes[0].SetActive(true);
         Planes[1].SetActive(false);
         Planes[2].SetActive(false);
@@ -264,7 +262,6 @@ public class playmanuscene : MonoBehaviour
     public void gotolevels()
     {
         Coin.SetActive(true);
-        int level_selected = PlayerPrefs.GetInt("level_number");
         btnsound();
         if (AeroPlanNo == 0 && btnNo == 0)
         {
@@ -438,7 +435,6 @@ public class playmanuscene : MonoBehaviour
             UnityEngine.Debug.Log("Its working");
             Coin.SetActive(false);
             PlayerPrefs.SetInt("plane1", 0);
-            int whi = PlayerPrefs.GetInt("level_number");
             btnsound();
 
             PlayerPrefs.SetInt("planSelected", x);
@@ -463,7 +459,6 @@ public class playmanuscene : MonoBehaviour
             {
                 PlayerPrefs.SetInt("plane1", 1);
                 PlayerPrefs.SetInt("coins", PlayerPrefs.GetInt("coins") - 10000);
-                int level_selected = PlayerPrefs.GetInt("level_number");
                 btnsound();
 
                 Coin.SetActive(false);
@@ -490,7 +485,6 @@ public class playmanuscene : MonoBehaviour
             {
                 PlayerPrefs.SetInt("plane2", 1);
                 PlayerPrefs.SetInt("coins", PlayerPrefs.GetInt("coins") - 18000);
-                int level_selected = PlayerPrefs.GetInt("level_number");
                 btnsound();
 
                 Coin.SetActive(false);
@@ -514,7 +508,6 @@ public class playmanuscene : MonoBehaviour
                 {
                     PlayerPrefs.SetInt("plane3", 1);
                     PlayerPrefs.SetInt("coins", PlayerPrefs.GetInt("coins") - 25000);
-                    int level_selected = PlayerPrefs.GetInt("level_number");
                     btnsound();
 
                     Coin.SetActive(false);
@@ -567,7 +560,6 @@ public class playmanuscene : MonoBehaviour
             Admob.Instance().showBannerRelative(AdSize.MediumRectangle, AdPosition.BOTTOM_RIGHT, 0, "defaultBanner");
         }
         Coin.SetActive(true);
-        int level_selected = PlayerPrefs.GetInt("level_number");
         btnsound();
         if (AeroPlanNo == 0 && btnNo == 0)
         {
