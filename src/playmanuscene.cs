@@ -119,7 +119,6 @@ public class playmanuscene : MonoBehaviour
         print(PlayerPrefs.GetInt("coins"));
 
 
-        // Progress:
         UnityEngine.Debug.Log("LevelNo." + PlayerPrefs.GetInt("level_number"));
 
 
@@ -146,7 +145,6 @@ public class playmanuscene : MonoBehaviour
             {
                 LevelNum[i].interactable = true;
 
-                // Progress:
                 UnityEngine.Debug.Log("LevelNo." + PlayerPrefs.GetInt("level_number"));
 
                 UnityEngine.Debug.Log("Button No." + LevelNum[i]);
@@ -331,7 +329,6 @@ public class playmanuscene : MonoBehaviour
 
         PlayerPrefs.SetInt("level_number", number);
 
-        // Progress:
         UnityEngine.Debug.Log(PlayerPrefs.GetInt("level_number"));
         lodbar.SetActive(true);
 
@@ -341,8 +338,6 @@ public class playmanuscene : MonoBehaviour
             Admob.Instance().showBannerRelative(AdSize.MediumRectangle, AdPosition.MIDDLE_CENTER, 0, "defaultBanner");
             if (Admob.Instance().isInterstitialReady())
             {
-
-                // Progress:
                 UnityEngine.Debug.Log("Its insterstitial ad");
                 Admob.Instance().showInterstitial();
                 // The next interstitial is requested right away so that the next check can find

@@ -74,8 +74,6 @@ public class rest : MonoBehaviour
                     {
                         if (Admob.Instance().isInterstitialReady())
                         {
-
-                            // Progress:
                             Admob.Instance().showInterstitial();
                             Admob.Instance().loadInterstitial();
                         }
