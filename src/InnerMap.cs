@@ -25,13 +25,13 @@ public class InnerMap : MonoBehaviour {
     public float getMapRadius() {
         // Local corners are relative to the pivot, so with a centered pivot a 200 by 100 rect
         // gives corner (-100, -50) and a radius of 50.
-        Vector3[] v = new Vector3[4];
-        InnerMapRect.GetLocalCorners(v);
+        Vector3[] corners = new Vector3[4];
+        InnerMapRect.GetLocalCorners(corners);
         float minRadius;
-        if (Mathf.Abs(v[0].x) < Mathf.Abs(v[0].y))
-            minRadius = Mathf.Abs(v[0].x);
+        if (Mathf.Abs(corners[0].x) < Mathf.Abs(corners[0].y))
+            minRadius = Mathf.Abs(corners[0].x);
         else
-            minRadius = Mathf.Abs(v[0].y);
+            minRadius = Mathf.Abs(corners[0].y);
 
         return minRadius;
     }

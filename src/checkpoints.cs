@@ -41,7 +41,7 @@ public class checkpoints : MonoBehaviour {
     private float lefttime;
     public bool flag;
     private float t;
-    private bool flag1;
+    private bool canTimeOut;
     private bool fail;
     private bool complete;
     public AudioSource PointsSound;
@@ -54,7 +54,7 @@ public class checkpoints : MonoBehaviour {
     void Awake()
     {
         flag = true;
-        flag1 = true;
+        canTimeOut = true;
         // Starting countdown. apk first runs 0.1 s after Start and then every second, so t first
         // drops below 0 about 104.1 s into play.
         t = 104;
@@ -352,15 +352,15 @@ public class checkpoints : MonoBehaviour {
 
         }
         timerText.text = t.ToString();
-        // flag1 and resetting t to 100 keep this branch from running twice; timeScale 0 also stops
-        // apk.
-        if ((t) < 0 && flag1 == true)
+        // canTimeOut and resetting t to 100 keep this branch from running twice; timeScale 0 also
+        // stops apk.
+        if (t < 0 && canTimeOut == true)
         {
             AudioListener.volume = 0;
             levelFail.gameObject.SetActive(true);
             Time.timeScale = 0;
             t = 100;
-            flag1 = false;
+            canTimeOut = false;
             AdsFail();
         }
 

@@ -6,7 +6,7 @@ using UnityEngine;
 public class rotateplanes : MonoBehaviour
 {
 
-    float speedi = 25f;
+    float speed = 25f;
 
     // Use this for initialization
     void Start()
@@ -17,6 +17,6 @@ public class rotateplanes : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        transform.Rotate(Vector3.up * speedi * Time.deltaTime);
+        transform.Rotate(Vector3.up * speed * Time.deltaTime);
     }
 }
